@@ -17,6 +17,10 @@ using System.Text;
 public class PG_Control_Fecha_Internet : PG_Clase_Comunicadora {
 
     string fechaActualTexto;
+    /// <summary>
+    /// The servers asked for the date; one is picked at random each time.
+    /// </summary>
+    public String[] hosts = new String[] { "https://wikipedia.org/", "https://google.com/", "https://microsoft.com/", "https://www.amazon.com/", "https://www.apple.com/", "https://facebook.com/", "https://youtube.com/", "https://www.baidu.com/", "https://yahoo.com/", "https://twitter.com/", };
     public GameObject regalo;
 
     public bool reintentar;
@@ -107,10 +111,9 @@ public class PG_Control_Fecha_Internet : PG_Clase_Comunicadora {
          yield return null;
              try
              {
-                 String[] hosts = new String[] { "https://wikipedia.org/", "https://google.com/", "https://microsoft.com/", "https://www.amazon.com/", "https://www.apple.com/", "https://facebook.com/", "https://youtube.com/", "https://www.baidu.com/", "https://yahoo.com/", "https://twitter.com/", };
                  System.Random rand = new System.Random();
-                 // rand.Next(0, 10) returns 0 through 9, which matches the ten hosts in the array.
-                 int elegido = rand.Next(0, 10);
+                 // rand.Next(0, hosts.Length) returns an index of one of the hosts in the setting.
+                 int elegido = rand.Next(0, hosts.Length);
                  print("Servidor Probado:" + hosts[elegido]);
                  HttpWebRequest myRequest;
                  myRequest = (HttpWebRequest)WebRequest.Create(hosts[elegido]);

@@ -164,6 +164,8 @@ public class PG_Manager_Preload : PG_Clase_Comunicadora, CGUtilidadesGeneral.ILe
 
 	void Start(){
 		CGUtilidadesGeneral.GAEmpezarSesion (); //PARA SABER CUANDO SE EMPIEZA LA SESION
+		StartCoroutine (CGUtilidadesGeneral.LeerFicheroRemoto (this, urlFichero1, 1));
+		StartCoroutine (CGUtilidadesGeneral.LeerFicheroRemoto (this, urlFichero2, 2));
 
 	}
 
