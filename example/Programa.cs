@@ -16,7 +16,7 @@ using UnityEngine.UI;
 public static class Programa
 {
 	static Dictionary<string, string> ajustes;
-	static Dictionary<string, GameObject> objetos = new Dictionary<string, GameObject> ();
+	public static Dictionary<string, GameObject> objetos = new Dictionary<string, GameObject> ();
 	static float esperarHasta;
 
 	public static void Main (string[] args)
@@ -157,6 +157,8 @@ public static class Programa
 			Componente<PG_Control_Fecha_Internet> ("Fecha", f => f.hosts = new[] { ajustes ["hostFecha"] });
 		} else {
 			Componente<PG_ManagerEscena> ("Escena");
+			Componente<Text> ("Monedas");
+			Componente<PG_ContadorDeMonedas> ("Monedas");
 			PG_Opciones_Visiones_Control o = Componente<PG_Opciones_Visiones_Control> ("Opciones", c => {
 				c.numeroOpcionEscena = escena - 2;
 				c.candado = Enumerable.Range (1, 9).Select (i => Componente<Image> ("Opciones.candado" + i, null, c.transform)).ToArray ();

@@ -78,14 +78,7 @@ namespace UnityEngine
 		{
 			int indice = SceneManager.pendiente.Value;
 			SceneManager.pendiente = null;
-			foreach (GameObject g in objetos.Where (g => !g.conservado).ToList ()) {
-				if (g.activeInHierarchy) {
-					g.componentes.OfType<MonoBehaviour> ().ToList ().ForEach (m => Mensaje (m, "OnDisable"));
-				}
-				g.destruido = true;
-				g.componentes.ForEach (c => c.destruido = true);
-				objetos.Remove (g);
-			}
+			Destruir (g => !g.conservado);
 			SceneManager.activa = new Scene { buildIndex = indice, name = SceneManager.nombres [indice] };
 			Debug.Log ("[scene] " + indice + " " + SceneManager.nombres [indice]);
 			int desde = objetos.Count;
@@ -94,6 +87,18 @@ namespace UnityEngine
 			construyendo = false;
 			foreach (GameObject g in objetos.Skip (desde).Where (g => g.activeInHierarchy).ToList ()) {
 				g.componentes.OfType<MonoBehaviour> ().ToList ().ForEach (m => Activar (m, true));
+			}
+		}
+
+		static void Destruir (Func<GameObject, bool> cuales)
+		{
+			foreach (GameObject g in objetos.Where (cuales).ToList ()) {
+				if (g.activeInHierarchy) {
+					g.componentes.OfType<MonoBehaviour> ().Where (m => m.enabled).ToList ().ForEach (m => Mensaje (m, "OnDisable"));
+				}
+				g.destruido = true;
+				g.componentes.ForEach (c => c.destruido = true);
+				objetos.Remove (g);
 			}
 		}
 
@@ -159,8 +164,7 @@ namespace UnityEngine
 		/// </summary>
 		internal static void Reiniciar ()
 		{
-			objetos.ForEach (g => g.destruido = true);
-			objetos.Clear ();
+			Destruir (g => true);
 			rutinas.Clear ();
 			LeanTween.tweens.Clear ();
 			SceneManager.pendiente = null;
