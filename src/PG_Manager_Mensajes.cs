@@ -60,11 +60,11 @@ public class PG_Manager_Mensajes : PG_Clase_Comunicadora
 		}
 	}
 
+	/// <summary>
+	/// The buttons check bloqueoBotones, and forzarAunConBloqueo, before they call this.
+	/// </summary>
 	public void MostrarMensaje (GameObject mensaje, bool reproducirSonido, int tipoAnimacion, bool cerrarMensajeActual, bool alCerrarAbrirMensajeAnterior, bool cerrarConScape, bool forzarAunConBloqueo)
 	{
-		if (bloqueoBotones && !forzarAunConBloqueo) {
-			return;
-		}
 		if (cerrarMensajeActual && mensajes.Count > 0) {
 			Animar (mensajes [mensajes.Count - 1], false, reproducirSonido, tipoAnimacion);
 		}
@@ -76,11 +76,12 @@ public class PG_Manager_Mensajes : PG_Clase_Comunicadora
 
 	/// <summary>
 	/// The previous message, if it was closed to show this one, opens again when either this call
-	/// or the one that showed this message asks for it; otherwise it is forgotten.
+	/// or the one that showed this message asks for it; otherwise it is forgotten. As in
+	/// MostrarMensaje, the callers apply the button lock themselves.
 	/// </summary>
 	public void CerrarMensajeActual (bool alCerrarAbrirMensajeAnterior, bool forzarAunConBloqueo, bool reproducirSonido, int tipoAnimacionCerrar, int tipoAnimacionAbrir)
 	{
-		if ((bloqueoBotones && !forzarAunConBloqueo) || mensajes.Count == 0) {
+		if (mensajes.Count == 0) {
 			return;
 		}
 		Mensaje actual = mensajes [mensajes.Count - 1];

@@ -180,6 +180,15 @@ public class PruebasMenu : Partida
 		Fotogramas (10);
 		Assert.False (Abierto ("MensajeConfiguracion"));
 		Assert.Equal (0, PlayerPrefs.GetInt ("control_mensajes_general"));
+		Ejecutar ("clic botonMensajeConfiguracion");
+		Fotogramas (10);
+		C<PG_Control_Botones_General> ("botonMensajePolitica").alCerrarAbrirMensajeAnterior = false;
+		Ejecutar ("clic botonMensajePolitica");
+		Fotogramas (10);
+		Ejecutar ("clic botonCerrarMensajeNormal");
+		Fotogramas (10);
+		Ejecutar ("clic botonCerrarMensajeNormal");
+		Assert.False (Abierto ("MensajeConfiguracion"));
 		mensajes.bloqueoBotones = true;
 		C<PG_Control_Botones_General> ("botonMensajeSalir").forzarAunConBloqueoDeBotones = true;
 		Ejecutar ("clic botonMensajeSalir");
