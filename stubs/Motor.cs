@@ -79,7 +79,7 @@ namespace UnityEngine
 			int indice = SceneManager.pendiente.Value;
 			SceneManager.pendiente = null;
 			Destruir (g => !g.conservado);
-			SceneManager.activa = new Scene { buildIndex = indice, name = SceneManager.nombres [indice] };
+			SceneManager.activa = new Scene { buildIndex = indice };
 			Debug.Log ("[scene] " + indice + " " + SceneManager.nombres [indice]);
 			int desde = objetos.Count;
 			construyendo = true;
@@ -179,7 +179,6 @@ namespace UnityEngine.SceneManagement
 	public struct Scene
 	{
 		public int buildIndex;
-		public string name;
 	}
 
 	/// <summary>

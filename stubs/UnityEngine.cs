@@ -104,7 +104,6 @@ namespace UnityEngine
 		{
 			Component c = (Component)Activator.CreateInstance (tipo);
 			c.gameObject = this;
-			c.name = name;
 			componentes.Add (c);
 			if (!Motor.construyendo && c is MonoBehaviour m && activeInHierarchy) {
 				Motor.Activar (m, true);
@@ -117,11 +116,6 @@ namespace UnityEngine
 			foreach (MonoBehaviour m in componentes.OfType<MonoBehaviour> ().ToList ()) {
 				Motor.Mensaje (m, metodo, valor);
 			}
-		}
-
-		public static GameObject Find (string nombre)
-		{
-			return Motor.objetos.FirstOrDefault (g => g.name == nombre && g.activeInHierarchy);
 		}
 	}
 
@@ -426,12 +420,11 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		public Texture2D texture;
 		public Rect rect;
 
 		public static Sprite Create (Texture2D textura, Rect rectangulo, Vector2 pivote)
 		{
-			return new Sprite { texture = textura, rect = rectangulo };
+			return new Sprite { rect = rectangulo };
 		}
 	}
 
