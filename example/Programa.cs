@@ -104,6 +104,12 @@ public static class Programa
 				p.urlAplicacion = "http://127.0.0.1:8000/tienda?id=vision";
 				p.urlPoliticaPrivacidad = "http://127.0.0.1:8000/politica";
 				p.diasParaDesbloquearCandadosFuncionalidades = 5;
+				p.file_MonedasRequeridasOpcion_2 = "300";
+				p.file_MonedasRequeridasOpcion_5 = p.file_MonedasRequeridasOpcion_6 = "5000";
+				p.file_TipoRequerimientoOpcion_3 = "2";
+				p.file_NivelRequeridoOpcion_3 = "1";
+				p.file_TipoRequerimientoOpcion_4 = "6";
+				p.file_NumeroDiasOpcion_4 = "7";
 				p.file_Opcion_1_Candado = p.file_Opcion_2_Candado = p.file_Opcion_3_Candado = new[] { 1, 1, 1, 1, 0, 0, 0, 0, 0 };
 				p.file_Opcion_4_Candado = p.file_Opcion_5_Candado = p.file_Opcion_6_Candado = new[] { 1, 1, 1, 1, 0, 0, 0, 0, 0 };
 			});

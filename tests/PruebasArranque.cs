@@ -24,6 +24,11 @@ public class PruebasArranque : Partida
 		Assert.Equal (0, PlayerPrefs.GetInt ("control_mensajes_general"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("SI_numeroSesion"));
 		Assert.Equal (1, Veces ("[analytics] session started"));
+		Assert.True (Objeto ("opcion2.candadoTipo_1").activeSelf);
+		C<PG_ContadorDeMonedas> ("Monedas").darMonedas ("monedasPorCompartir");
+		Assert.Equal ("0", PlayerPrefs.GetString ("opcionDesbloqueada_2"));
+		C<PG_ContadorDeMonedas> ("Monedas").darMonedas ("monedasPorCompartir");
+		Assert.True (Objeto ("opcion2.candadoAbierto").activeSelf);
 		VolverAIniciar ();
 		Fotogramas (3);
 		Assert.Equal (2, PlayerPrefs.GetInt ("SI_numeroSesion"));
@@ -81,7 +86,7 @@ public class PruebasArranque : Partida
 		using Servidor servidor = new Servidor ();
 		servidor.ficheros [""] = new byte[0];
 		Iniciar ("hostFecha=" + servidor.url);
-		PlayerPrefs.SetString ("file_TipoRequerimientoOpcion_4", "6");
+		PlayerPrefs.SetString ("file_NumeroDiasOpcion_4", "0");
 		PlayerPrefs.SetString ("file_TipoRequerimientoOpcion_5", "6");
 		PlayerPrefs.SetString ("file_NumeroDiasOpcion_5", "3");
 		EsperarQue (() => Veces ("despues de analizar fecha") == 1);

@@ -36,6 +36,7 @@ public class PruebasMenu : Partida
 		Iniciar ();
 		PlayerPrefs.SetString ("file_TipoRequerimientoOpcion_4", "3");
 		PlayerPrefs.SetString ("file_MonedasRequeridasOpcion_4", "750");
+		PlayerPrefs.SetString ("opcionDesbloqueada_2", "1");
 		Fotogramas (3);
 		Assert.True (Objeto ("opcion4.candadoTipo_3").activeSelf);
 		Assert.False (Objeto ("opcion4.candadoAbierto").activeSelf);
@@ -57,6 +58,8 @@ public class PruebasMenu : Partida
 	{
 		Iniciar ();
 		PlayerPrefs.SetString ("mostrarEncuesta", "1");
+		PlayerPrefs.SetString ("opcionDesbloqueada_3", "1");
+		PlayerPrefs.SetString ("opcionDesbloqueada_5", "1");
 		PlayerPrefs.SetString ("file_TipoRequerimientoOpcion_4", "3");
 		Fotogramas (3);
 		Ejecutar ("clic opcion2");
