@@ -129,6 +129,7 @@ public class PG_Opciones_Visiones_Control : PG_Clase_Comunicadora {
 			icono_audio_no.enabled = true;
 		}
 
+		EncenderCamara();
 		enviarNotificacion(135);
 
 		// Check to see if the device actually has a sensor
@@ -201,6 +202,7 @@ public class PG_Opciones_Visiones_Control : PG_Clase_Comunicadora {
 	}
 
 	private void EncenderCamara() {
+		NatCam.Play();
 	}
 
 	private void OnApplicationQuit() {

@@ -87,6 +87,7 @@ public class PruebasOpciones : Partida
 	public void ZoomDeHardwareResolucionExposicionPausaBloqueoDeCamaraYConfiguracion ()
 	{
 		PG_Opciones_Visiones_Control o = AbrirOpcion (1);
+		Assert.Equal (1, Veces ("[NatCam] Play"));
 		o.BotonZoomOpticoMasPlay ();
 		Fotogramas (40);
 		Assert.Equal (4f, NatCam.Camera.ZoomRatio);
@@ -106,6 +107,9 @@ public class PruebasOpciones : Partida
 		o.BotonPlayPause (1);
 		Assert.True (o.iconoPlay.activeSelf);
 		Assert.False (o.iconoPause.activeSelf);
+		Assert.EndsWith ("[NatCam] Pause\n", salida.ToString ());
+		o.BotonPlayPause (1);
+		Assert.EndsWith ("[NatCam] Play\n", salida.ToString ());
 		o.BotonBloquearCambiarCamara ();
 		Assert.False (o.botonCambiarCamara.enabled);
 		Fotogramas (125);
