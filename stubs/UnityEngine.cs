@@ -377,16 +377,25 @@ namespace UnityEngine
 
 		public void Play ()
 		{
-			isPlaying = true;
+			PlayDelayed (0f);
 		}
 
+		/// <summary>
+		/// A looping source is heard until it stops, so its start and its stop are printed.
+		/// </summary>
 		public void PlayDelayed (float retraso)
 		{
 			isPlaying = true;
+			if (loop) {
+				Debug.Log ("[audio] play " + clip?.name);
+			}
 		}
 
 		public void Stop ()
 		{
+			if (loop && isPlaying) {
+				Debug.Log ("[audio] stop " + clip?.name);
+			}
 			isPlaying = false;
 		}
 	}

@@ -125,10 +125,12 @@ public class PruebasMenu : Partida
 		Arrancar ();
 		PG_Control_Audio_Efectos audio = C<PG_Control_Audio_Efectos> ("Audio");
 		List<AudioSource> fuentes = Objeto ("Audio").componentes.OfType<AudioSource> ().ToList ();
+		Assert.True (fuentes [11].isPlaying);
 		Assert.True (Objeto ("botonMusica.botonActivado").activeSelf);
 		Ejecutar ("clic botonMusica");
 		Assert.Equal (0, PlayerPrefs.GetInt ("pg_reproducirMusica"));
 		Assert.True (Objeto ("botonMusica.botonDesactivado").activeSelf);
+		Assert.Equal (1, Veces ("[audio] stop musica"));
 		audio.PlayMusica (0);
 		Assert.False (fuentes [11].isPlaying);
 		Ejecutar ("clic botonMusica");
@@ -143,6 +145,17 @@ public class PruebasMenu : Partida
 		Assert.True (fuentes [5].isPlaying && fuentes [5].loop);
 		Fotogramas (12);
 		Assert.False (fuentes [5].isPlaying);
+		int veces = Veces ("[audio] play musica");
+		Ejecutar ("clic botonCargarOpcionElegida");
+		Fotogramas (2);
+		C<PG_Opciones_Visiones_Control> ("Opciones").BotonVolverMenu ();
+		Fotogramas (2);
+		Assert.Equal (veces + 2, Veces ("[audio] play musica"));
+		Assert.Equal (3, Veces ("[audio] stop musica"));
+		Ejecutar ("clic botonMusica");
+		Ejecutar ("clic botonCargarOpcionElegida");
+		Fotogramas (2);
+		Assert.Equal (veces + 2, Veces ("[audio] play musica"));
 	}
 
 	[Fact]
@@ -217,15 +230,11 @@ public class PruebasMenu : Partida
 		Ejecutar ("clic botonAbrirEscena");
 		Fotogramas (2);
 		Assert.Equal (2, Veces ("[scene] 1 PGMenu"));
-		Ejecutar ("clic botonMusica");
-		Ejecutar ("clic botonMusica");
 		PlayerPrefs.SetInt ("opcionElegida", 3);
 		Ejecutar ("clic botonCargarOpcionElegida");
 		Fotogramas (2);
 		Assert.Equal (5, SceneManager.GetActiveScene ().buildIndex);
 		Assert.Equal (3, C<PG_Opciones_Visiones_Control> ("Opciones").numeroOpcionEscena);
-		Assert.False (Objeto ("Audio").componentes.OfType<AudioSource> ().Last ().isPlaying);
-		Assert.Equal (1, PlayerPrefs.GetInt ("pg_reproducirMusica"));
 		mensajes.CargarEscena (true, false, false, "", 0, true, false, false);
 		Fotogramas (2);
 		Assert.Equal (2, Veces ("[scene] 5 "));
