@@ -3,9 +3,9 @@ using UnityEngine.SceneManagement;
 using System.Collections;
 
 /// <summary>
-/// This loads on start-up. Awake writes the first-run defaults, counts the session, starts the icon
-/// download and opens scene 1. lecturaTerminada then applies the remote configuration file when the
-/// read finishes.
+/// This loads on start-up. Awake writes the first-run defaults and counts the session. When the read
+/// finishes, lecturaTerminada applies the remote configuration file, starts the icon download and
+/// opens scene 1.
 /// </summary>
 public class PG_Manager_Preload : PG_Clase_Comunicadora, CGUtilidadesGeneral.ILeeFicheroRemoto
 {
@@ -176,8 +176,8 @@ public class PG_Manager_Preload : PG_Clase_Comunicadora, CGUtilidadesGeneral.ILe
 	}
 
 	void Awake() {
-		// The object must outlive the scene change below. Otherwise the remote-file callback and
-		// the icon coroutine would lose their owner when scene 1 loads.
+		// The object must outlive the scene change in lecturaTerminada. Otherwise the remote-file
+		// callback and the icon coroutine would lose their owner when scene 1 loads.
 		DontDestroyOnLoad(this);
 
 		// Each array entry is stored under a key numbered from 1, so entry 0 becomes
@@ -616,7 +616,7 @@ if(!PlayerPrefs.HasKey("diasParaDesbloquearCandadosFuncionalidades")){
 		if(!PlayerPrefs.HasKey("diasQueFaltanOpcion_1")){
 			// This reads back the value stored just above, so the file_NumeroDiasOpcion block must
 			// stay before this one. The stored text must be a whole number, or int.Parse throws
-			// and Awake stops here, before the icon download and the scene load at the end.
+			// and Awake stops here.
 			PlayerPrefs.SetInt("diasQueFaltanOpcion_1",int.Parse(PlayerPrefs.GetString("file_NumeroDiasOpcion_1")));
 		}
 		if(!PlayerPrefs.HasKey("diasQueFaltanOpcion_2")){
@@ -691,12 +691,6 @@ if(!PlayerPrefs.HasKey("diasParaDesbloquearCandadosFuncionalidades")){
 		PlayerPrefs.SetInt("nivelActualAA",0);	//Numero Nivel Analytics
 		PlayerPrefs.SetInt("controlPantallaGA",0);	//Nombre pantalla, finales y extras.
 		PlayerPrefs.SetInt("partidaSesionAA",0);
-
-		//Inicializo iconos miniaturas en Internet
-		StartCoroutine(DescargarSpritesInternet());
-
-		//Cargo el siguiente escena, en este caso es la número 1, la opción por defecto
-		SceneManager.LoadScene(1);
 
 	}
 

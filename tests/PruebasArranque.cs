@@ -36,16 +36,17 @@ public class PruebasArranque : Partida
 	}
 
 	[Fact]
-	public void ElPrimerFicheroRemotoBuenoQuedaEnPlayerPrefsYVuelveAAbrirElMenu ()
+	public void ElPrimerFicheroRemotoBuenoQuedaEnPlayerPrefsAntesDeAbrirElMenu ()
 	{
 		using Servidor servidor = new Servidor ();
 		servidor.ficheros ["conf.txt"] = Encoding.UTF8.GetBytes ("monedasPorVideo=25\r\nfile_Opcion_2_Candado_5=1\nsin clave\ndiasParaDesbloquearCandadosFuncionalidades=7\nfile_MonedasRequeridasOpcion_4=300\n");
 		Iniciar ("urlFichero1=" + servidor.url + "falta.txt", "urlFichero2=" + servidor.url + "conf.txt");
-		EsperarQue (() => Veces ("[scene] 1 ") == 2);
+		EsperarQue (() => Veces ("lecturaTerminada: 0") == 1);
 		Assert.Equal ("25", PlayerPrefs.GetString ("monedasPorVideo"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("file_Opcion_2_Candado_5"));
 		Assert.Equal (7, PlayerPrefs.GetInt ("diasParaDesbloquearCandadosFuncionalidades"));
 		Fotogramas (2);
+		Assert.Equal (1, Veces ("[scene] 1 "));
 		Assert.Equal ("300", C<TextMesh> ("opcion4.textoPrecio").text);
 		C<PG_Manager_Preload> ("Precarga").lecturaTerminada (0, "monedasPorVideo=50", 2);
 		Assert.Equal ("25", PlayerPrefs.GetString ("monedasPorVideo"));
@@ -58,9 +59,9 @@ public class PruebasArranque : Partida
 		Iniciar ("urlFichero1=" + servidor.url + "falta.txt", "urlFichero2=" + servidor.url + "lento");
 		EsperarQue (() => Veces ("lecturaTerminada: 1") == 1);
 		Fotogramas (20);
-		Assert.Equal (1, Veces ("[scene] 1 "));
+		Assert.Equal (0, Veces ("[scene] 1 "));
 		VolverAIniciar ("urlFichero1=" + servidor.url + "falta.txt", "urlFichero2=" + servidor.url + "falta2.txt");
-		EsperarQue (() => Veces ("[scene] 1 ") == 3);
+		EsperarQue (() => Veces ("[scene] 1 ") == 1);
 	}
 
 	[Fact]
@@ -71,7 +72,7 @@ public class PruebasArranque : Partida
 		Iniciar ();
 		PlayerPrefs.SetString ("file_UrlMiniIconoImagen_2", servidor.url + "icono.png");
 		PlayerPrefs.SetString ("file_UrlMiniIconoImagen_4", servidor.url + "falta.png");
-		EsperarQue (() => Veces ("COMPROBACION DE ICONOS TERMINADA") == 2);
+		EsperarQue (() => Veces ("COMPROBACION DE ICONOS TERMINADA") == 1);
 		PG_Manager_Preload precarga = C<PG_Manager_Preload> ("Precarga");
 		Assert.Equal (2f, precarga.wwwSprite [1].rect.width);
 		Assert.Equal (3f, precarga.wwwSprite [1].rect.height);
