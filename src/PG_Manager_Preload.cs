@@ -754,6 +754,7 @@ if(!PlayerPrefs.HasKey("diasParaDesbloquearCandadosFuncionalidades")){
 					wwwImagen [i] = new WWW (PlayerPrefs.GetString ("file_UrlMiniIconoImagen_" + (i + 1).ToString ()));//Leo la url del icono que viene del configurador
 				} catch (System.Exception e) {
 					Debug.LogWarning ("ERROR RECOGIENDO IMAGEN " + (i + 1).ToString () + " " + e);
+					continue;
 				}
 				// This yields one frame per poll, so the wait does not block the main thread.
 				while (!wwwImagen [i].isDone) {
