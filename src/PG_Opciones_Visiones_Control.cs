@@ -311,6 +311,7 @@ public class PG_Opciones_Visiones_Control : PG_Clase_Comunicadora {
 	/// masks hidden.
 	/// </summary>
 	public void ElegirMascara(int numeroMascara) {
+		mascaraElegida = numeroMascara;
 		pg_Control_Audio_Efectos.PlayEfectoSonido(6, 0f, 0f);
 		enviarNotificacion(138);
 		LeanTween.moveLocalX(panelMascarasTransform.gameObject, 1500f, 0.4f).setOnComplete (() => {

@@ -73,7 +73,7 @@ public class PruebasOpciones : Partida
 		Assert.Equal (1f, o.PanelCamaraNormal.transform.localScale.x);
 		o.BotonVRCambiar (1);
 		Fotogramas (20);
-		Assert.True (o.mascara_1.activeSelf);
+		Assert.True (o.mascara_3.activeSelf);
 		o.BotonSubiendoZoomPlay ();
 		Fotogramas (500);
 		Assert.Equal (10f, o.PanelCamaraNormal.transform.localScale.x);
