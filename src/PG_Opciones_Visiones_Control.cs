@@ -28,6 +28,7 @@ public class PG_Opciones_Visiones_Control : PG_Clase_Comunicadora {
 	public int minValorLuz = 1;
 	public int maxValorLuz = 3;
 	bool varSensorLuz = false;
+	System.Action<float> manejadorSensorLuz;
 	private int estadoValorLuz = 1;
 	public Image iconoEstadoValorLuz_1;
 	public Image iconoEstadoValorLuz_0;
@@ -140,7 +141,7 @@ public class PG_Opciones_Visiones_Control : PG_Clase_Comunicadora {
 			// Auto torch with hysteresis, acting only while estadoFlash is 1. With the default
 			// bounds the torch turns on at a reading of 1 or less and turns off only above 3, so a
 			// reading of 2 leaves it as it is and it does not flicker around a single threshold.
-			Plugin<Sensor>.Instance.OnLightChanged += delegate(float value) {
+			Plugin<Sensor>.Instance.OnLightChanged += manejadorSensorLuz = delegate(float value) {
 				textoSensorLuz.text = "LIGHT SENSOR: " + value.ToString();
 
 				if (estadoFlash == 1) {
@@ -184,6 +185,16 @@ public class PG_Opciones_Visiones_Control : PG_Clase_Comunicadora {
 		ScreenshotManager.OnScreenshotTaken -= ScreenshotTaken;
 		ScreenshotManager.OnScreenshotSaved -= ScreenshotSaved;
 		AdinCubeRewardedEventManager.OnAdCompleted -= OnAdCompleted;
+	}
+
+	/// <summary>
+	/// The light sensor started in Start is stopped, and its handler removed, when the scene goes.
+	/// </summary>
+	void OnDestroy() {
+		if (varSensorLuz) {
+			Plugin<Sensor>.Instance.OnLightChanged -= manejadorSensorLuz;
+			Plugin<Sensor>.Instance.Stop(Sensor.Type.LIGHT);
+		}
 	}
 
 	private void CapturarPantalla() {

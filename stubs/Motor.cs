@@ -96,6 +96,7 @@ namespace UnityEngine
 				if (g.activeInHierarchy) {
 					g.componentes.OfType<MonoBehaviour> ().Where (m => m.enabled).ToList ().ForEach (m => Mensaje (m, "OnDisable"));
 				}
+				g.componentes.OfType<MonoBehaviour> ().Where (m => m.despierto).ToList ().ForEach (m => Mensaje (m, "OnDestroy"));
 				g.destruido = true;
 				g.componentes.ForEach (c => c.destruido = true);
 				objetos.Remove (g);

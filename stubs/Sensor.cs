@@ -1,5 +1,5 @@
 // Plain stand-in for the device's light sensor plug-in (Plugin<Sensor>): the start feeds it the
-// readings that a player types, and it hands them to OnLightChanged once started.
+// readings that a player types, and it hands them to OnLightChanged while started.
 using System;
 
 public class Plugin<T> where T : new()
@@ -31,6 +31,11 @@ public class Sensor
 	public void Start (Type tipo, Sampling muestreo)
 	{
 		iniciado = true;
+	}
+
+	public void Stop (Type tipo)
+	{
+		iniciado = false;
 	}
 
 	public void Lectura (float valor)

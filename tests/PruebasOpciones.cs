@@ -137,6 +137,10 @@ public class PruebasOpciones : Partida
 			Assert.Equal (p [1], NatCam.Camera.TorchMode.ToString ());
 		}
 		Assert.Equal ("LIGHT SENSOR: 51", o.textoSensorLuz.text);
+		o.BotonVolverMenu ();
+		Fotogramas (2);
+		Ejecutar ("luz 0");
+		Assert.Equal (TorchMode.Off, NatCam.Camera.TorchMode);
 	}
 
 	[Fact]
