@@ -123,7 +123,9 @@ public class PG_Control_Fecha_Internet : PG_Clase_Comunicadora {
                 // This callback is process-wide, so it applies to every HTTPS request made through
                 // ServicePointManager.
                 ServicePointManager.ServerCertificateValidationCallback = new RemoteCertificateValidationCallback(ValidarCertificado);
-                myRequest.BeginGetResponse(new AsyncCallback(metodoRespuesta), myRequest);
+                IAsyncResult resultado = myRequest.BeginGetResponse(new AsyncCallback(metodoRespuesta), myRequest);
+                // Timeout does not apply to BeginGetResponse, so the request is aborted when it passes.
+                System.Threading.ThreadPool.RegisterWaitForSingleObject(resultado.AsyncWaitHandle, (estado, vencido) => { if (vencido) myRequest.Abort(); }, null, myRequest.Timeout, true);
                  print("despues de time out");
              }
              catch (Exception e)
@@ -151,6 +153,7 @@ public class PG_Control_Fecha_Internet : PG_Clase_Comunicadora {
 
             fechaActualTexto = (resp.Headers["date"]);
             print("metodooooooooooo" + resp.Headers["date"]);
+            resp.Close();
         }
         catch (Exception e)
         {

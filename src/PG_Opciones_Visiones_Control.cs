@@ -663,7 +663,7 @@ public class PG_Opciones_Visiones_Control : PG_Clase_Comunicadora {
 	/// tiempoBloqueo/2, so the whole run lasts tiempoBloqueo (2 s gives 1 s down and 1 s up). The
 	/// button is enabled again only when the run completes. If hacerPlayAlFinal stays at its
 	/// default of true, NatCam.Play is called at that point even when the camera was not paused
-	/// here.
+	/// here, unless the player has paused the preview with the play/pause button.
 	/// </summary>
 	private void bloquearBotonAnimacion(Button botonABloquear, Image imagenAAnimar, float tiempoBloqueo, bool pausarCamara = false, bool hacerPlayAlFinal = true) {
 		botonABloquear.enabled = false;
@@ -675,7 +675,7 @@ public class PG_Opciones_Visiones_Control : PG_Clase_Comunicadora {
 			imagenAAnimar.fillAmount = variableUpdate;
 		}).setOnComplete (() => {
 			botonABloquear.enabled = true;
-			if (hacerPlayAlFinal) {
+			if (hacerPlayAlFinal && estadoPlayPause) {
 				NatCam.Play();
 			}
 		});
