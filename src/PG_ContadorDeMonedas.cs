@@ -47,14 +47,14 @@ public class PG_ContadorDeMonedas : PG_Clase_Comunicadora
 	{
 		// Total is LEVEL times monedasFactor plus earned coins, e.g. level 3, factor "50", earned
 		// 20 gives 170. Throws if monedasFactor is not a number.
-		PlayerPrefs.SetInt ("monedasTotales", PlayerPrefs.GetInt ("LEVEL") * (int.Parse (PlayerPrefs.GetString ("monedasFactor"))) + (int)PlayerPrefs.GetInt ("monedasConseguidas"));
+		PlayerPrefs.SetInt ("monedasTotales", PlayerPrefs.GetInt ("LEVEL") * (int.Parse (PlayerPrefs.GetString ("monedasFactor"))) + PlayerPrefs.GetInt ("monedasConseguidas"));
 
 	}
 
 	public void darMonedas (string clavePlayerPrefs, bool actualizarMarcadorMonedas = true, int multiplicador = 1)
 	{
 		// Adds the coin amount stored as a string under the given key, times the multiplier.
-		PlayerPrefs.SetInt ("monedasConseguidas", PlayerPrefs.GetInt ("monedasConseguidas") + (int)int.Parse (PlayerPrefs.GetString (clavePlayerPrefs)) * multiplicador);
+		PlayerPrefs.SetInt ("monedasConseguidas", PlayerPrefs.GetInt ("monedasConseguidas") + int.Parse (PlayerPrefs.GetString (clavePlayerPrefs)) * multiplicador);
 		actualizarMonedasTotales ();
 
 		if (actualizarMarcadorMonedas) {
