@@ -146,8 +146,8 @@ public class PG_Control_Fecha_Internet : PG_Clase_Comunicadora {
         try
         {
             print("Entrando en el metodo");
-            HttpWebRequest request2 = (HttpWebRequest)asynchronousResult.AsyncState;
-            HttpWebResponse resp = request2.EndGetResponse(asynchronousResult) as HttpWebResponse;
+            HttpWebRequest peticion = (HttpWebRequest)asynchronousResult.AsyncState;
+            HttpWebResponse resp = peticion.EndGetResponse(asynchronousResult) as HttpWebResponse;
 
             //para prueba de chequeo de fechas
 
@@ -211,8 +211,7 @@ public class PG_Control_Fecha_Internet : PG_Clase_Comunicadora {
 
                 // Days left until unlock. With a first session on day 1 and a 7-day wait, day 5
                 // gives 3 days left and day 8 gives 0, which unlocks.
-                TimeSpan auxFechas = fechaEnQueSeDesbloquea - fechaActualFunciona;
-                int numerodias = auxFechas.Days;
+                int numerodias = (fechaEnQueSeDesbloquea - fechaActualFunciona).Days;
 
                 PlayerPrefs.SetInt("diasQueFaltanOpcion_" + i, numerodias);
 
@@ -238,8 +237,7 @@ public class PG_Control_Fecha_Internet : PG_Clase_Comunicadora {
                     DateTime fechaEnQueSeDesbloquea = fechaInicio.AddDays(PlayerPrefs.GetInt("diasParaDesbloquearCandadosFuncionalidades"));
                     DateTime fechaActualFunciona = Convert.ToDateTime(fechaActualTexto);
 
-                    TimeSpan auxFechas = fechaEnQueSeDesbloquea - fechaActualFunciona;
-                    int numerodias = auxFechas.Days;
+                    int numerodias = (fechaEnQueSeDesbloquea - fechaActualFunciona).Days;
 
                     PlayerPrefs.SetInt("diasQueFaltanFuncionalidades", numerodias);
 
