@@ -205,7 +205,7 @@ public class PG_Opciones_Visiones_Control : PG_Clase_Comunicadora {
 		enviarNotificacion(136);
 	}
 
-	private void ScreenshotTaken(Texture2D path) {
+	private void ScreenshotTaken(Texture2D captura) {
 		enviarNotificacion(137);
 	}
 
@@ -235,19 +235,19 @@ public class PG_Opciones_Visiones_Control : PG_Clase_Comunicadora {
 		pg_Control_Audio_Efectos.PlayEfectoSonido(8, 0f, 0.4f);
 		LeanTween.cancel(panelNotificaciones.gameObject);
 		LeanTween.value(panelNotificaciones.gameObject, panelNotificaciones.preferredWidth, 100f, 0.1f).setOnUpdate(
-			(float valorY) => {
-				panelNotificaciones.preferredWidth = valorY;
+			(float ancho) => {
+				panelNotificaciones.preferredWidth = ancho;
 			}).setOnComplete(() => {
 
 				textoNotificaciones.text = PG_Manager_Traducciones.lineasTextoMotorMultilenguaje[lineaDeTexto-1];
 
 				LeanTween.value(panelNotificaciones.gameObject, panelNotificaciones.preferredWidth, 1550f, 1f).setEaseOutElastic().setOnUpdate(
-					(float valorY) => {
-						panelNotificaciones.preferredWidth = valorY;
+					(float ancho) => {
+						panelNotificaciones.preferredWidth = ancho;
 					}).setOnComplete(() => {
 						LeanTween.value(panelNotificaciones.gameObject, panelNotificaciones.preferredWidth, 100f, 1f).setEaseInOutElastic().setDelay(1.5f).setOnUpdate(
-						(float valorY) => {
-							panelNotificaciones.preferredWidth = valorY;
+						(float ancho) => {
+							panelNotificaciones.preferredWidth = ancho;
 						});
 					});
 			});
@@ -261,19 +261,19 @@ public class PG_Opciones_Visiones_Control : PG_Clase_Comunicadora {
 		pg_Control_Audio_Efectos.PlayEfectoSonido(8, 0f, 0.4f);
 		LeanTween.cancel(panelNotificaciones.gameObject);
 		LeanTween.value(panelNotificaciones.gameObject, panelNotificaciones.preferredWidth, 100f, 0.1f).setOnUpdate(
-			(float valorY) => {
-				panelNotificaciones.preferredWidth = valorY;
+			(float ancho) => {
+				panelNotificaciones.preferredWidth = ancho;
 			}).setOnComplete(() => {
 
 				textoNotificaciones.text = lineaDeTexto;
 
 				LeanTween.value(panelNotificaciones.gameObject, panelNotificaciones.preferredWidth, 1550f, 1f).setEaseOutElastic().setOnUpdate(
-					(float valorY) => {
-						panelNotificaciones.preferredWidth = valorY;
+					(float ancho) => {
+						panelNotificaciones.preferredWidth = ancho;
 					}).setOnComplete(() => {
 						LeanTween.value(panelNotificaciones.gameObject, panelNotificaciones.preferredWidth, 100f, 1f).setEaseInOutElastic().setDelay(1.5f).setOnUpdate(
-						(float valorY) => {
-							panelNotificaciones.preferredWidth = valorY;
+						(float ancho) => {
+							panelNotificaciones.preferredWidth = ancho;
 						});
 					});
 			});
