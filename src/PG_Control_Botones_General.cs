@@ -125,9 +125,9 @@ public class PG_Control_Botones_General : PG_Clase_Comunicadora
     /// sharePluginClass must have been created first, as MetodoCompartir does just before calling
     /// this.
     /// </summary>
-    public static void CallShare(string handline, string subject, string text)
+    public static void CallShare(string headline, string subject, string text)
     {
-        sharePluginClass.CallStatic("share", handline, subject, text);
+        sharePluginClass.CallStatic("share", headline, subject, text);
     }
 
     /// <summary>
